@@ -1,0 +1,11 @@
+using UnityEngine;
+using EVTETOR;
+
+/// <summary>
+/// Empty subclass. All behaviour comes from MapItemParent through MapItemObstacle.
+/// </summary>
+public class MapItemObstacleWall : MapItemObstacle {
+	public MapItemObstacleWall(){
+
+	}
+}
