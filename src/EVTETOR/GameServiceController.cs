@@ -46,6 +46,7 @@ namespace EVTETOR
 
         public void GetRanking()
         {
+            googlePlayService.getRanking();
         }
     }
 }
