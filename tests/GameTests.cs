@@ -9,17 +9,23 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// Each test builds the start's scene on a fresh save, with Random seeded, and drives it as a player would.
-public class GameTests {
+public class GameTests : IDisposable {
 	readonly StringWriter output = new StringWriter();
+	readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 
 	public GameTests() {
 		Console.SetOut(output);
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
 		Environment.SetEnvironmentVariable("PLAYGAMES_USER", "Tester");
 		NewScene();
 	}
 
+	public void Dispose() => File.Delete(prefs);
+
+	/// As when the app starts again: the game's statics as at launch, then the start's scene.
 	static void NewScene() {
+		Utils.isRunGame = Utils.isPauseGame = false;
+		Utils.MyScore = Utils.ScoreDistance = 0;
 		UnityEngine.Random.InitState(7);
 		Program.BuildScene();
 		Program.Wait(Engine.Step);

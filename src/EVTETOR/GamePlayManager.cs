@@ -8,11 +8,6 @@ namespace EVTETOR{
 		public TextAsset moreGameJson;//MoreGameJsonDTO
 		void Awake(){
 			instance = this;
-			// A new scene starts a new game.
-			Utils.isRunGame = false;
-			Utils.isPauseGame = false;
-			Utils.MyScore = 0;
-			Utils.ScoreDistance = 0;
 		}
 		public void StartGame(){
 			UI_GamePlay.instance.panelStartTutorial.ShowPanel ();
