@@ -126,8 +126,8 @@ public static class Program {
 		balls.footballobj.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
 
 		GroundControl ground = Add<GroundControl>("GroundControl", s);
-		ground.lstGroundObject = Enumerable.Range(0, 4).Select(i => Add<GroundObject>("Ground" + (i + 1), ground.transform)).ToArray();
-		for (int i = 0; i < 4; i++) ground.lstGroundObject[i].transform.position = new Vector3(0, 0, i * 20);
+		ground.lstGroundObject = Enumerable.Range(0, 4)
+			.Select(i => Node("Ground" + (i + 1), ground.transform, new Vector3(0, 0, i * 20)).AddComponent<GroundObject>()).ToArray();
 		ground.posMinPool = Node("posMinPool", ground.transform, new Vector3(0, 0, -20)).transform;
 		ground.posMaxPool = Node("posMaxPool", ground.transform, new Vector3(0, 0, 60)).transform;
 
