@@ -254,6 +254,10 @@ public class PlayerControl : MonoBehaviour
     IEnumerator watingToRun(float timeWait)
     {
         yield return new WaitForSeconds(timeWait);
+        if (playerStatus == PlayerStatus.Dealth)
+        {
+            yield break;
+        }
         Run();
         CheckShowFootball();
     }

@@ -153,6 +153,12 @@ public class GameTests : IDisposable {
 		Assert.Equal(new Color(0x79 / 255f, 1, 0x3A / 255f, 1), mine.txtName.color);
 		Assert.Equal(Color.white, first.txtName.color);
 
+		// A board that holds no score of the player's leaves the rank as it was.
+		GameServiceController service = SingletonParent<GameServiceController>.instance;
+		service.googlePlayService.lstLeaderboardID[0] = "leaderboard_without_the_player";
+		service.GetRanking();
+		Assert.Equal("1", ui.txtRankingGlobal.text);
+
 		NewScene();
 		Assert.Equal(score, Data.MyHighScore.ToString());
 		Assert.Equal(score, Data.GetListHighScore.Single(h => h.KeyData == "HighScore10").Value.ToString());

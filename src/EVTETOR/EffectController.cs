@@ -66,10 +66,13 @@ namespace EVTETOR{
 				}
 			}
 		}
-		//waiting effect in time -> Hide Effect
+		//waiting effect in time -> Hide Effect, unless it was played again meanwhile
 		IEnumerator watingHideEffect(EffectObject obj,float time){
+			int countAction = obj.countAction;
 			yield return new WaitForSeconds(time);
-			obj.Hide ();
+			if (obj.countAction == countAction) {
+				obj.Hide ();
+			}
 		}
 	}
 }
