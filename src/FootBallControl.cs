@@ -32,7 +32,7 @@ public class FootBallControl : MonoBehaviour {
 				yield break;
 			}
 		}
-		FootBallObject newBall = Instantiate (footballobj, GamePlayManager.instance.playerSelected.posFootBall.position ,Quaternion.identity) as FootBallObject;
+		FootBallObject newBall = Instantiate (footballobj, GamePlayManager.instance.playerSelected.posFootBall.position ,Quaternion.identity);
 		// Parented under this controller with unit scale, so every pooled ball lives in one place.
 		newBall.transform.SetParent (transform);
 		newBall.transform.localScale = Vector3.one;

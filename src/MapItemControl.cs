@@ -53,7 +53,7 @@ public class MapItemControl : MonoBehaviour {
 		for (int i = 0; i < lstMapItemObject.Length; i++) {
 			MapItemParent mapItemParent = lstMapItemObject [i];
 			if (mapItemParent.mapItemCategory == _mapItemCategory) {
-				MapItemParent newItem = Instantiate (mapItemParent, posCreate, Quaternion.identity) as MapItemParent;
+				MapItemParent newItem = Instantiate (mapItemParent, posCreate, Quaternion.identity);
 				newItem.transform.SetParent (transform);
 				newItem.transform.localScale = Vector3.one;
 				newItem.CreateItem (posCreate);

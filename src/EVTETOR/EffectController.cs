@@ -36,7 +36,7 @@ namespace EVTETOR{
 						}
 					}
 					if (wasFound == false) {
-						EffectObject effectObj = Instantiate (lstEffect [i], _pos, lstEffect [i].transform.rotation) as EffectObject;
+						EffectObject effectObj = Instantiate (lstEffect [i], _pos, lstEffect [i].transform.rotation);
 						effectObj.ActionEffect (_pos);
 						if (time != 0f) {
 							StartCoroutine (watingHideEffect (effectObj,time));

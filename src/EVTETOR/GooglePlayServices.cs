@@ -154,15 +154,15 @@ namespace EVTETOR
 
         public void getRanking()
         {
-            // Player-centered, 5 rows, public, all-time. Only the player's own rank is used, cast
-            // to int; with no score of the player's the rank shown stays as it was.
+            // Player-centered, 5 rows, public, all-time. Only the player's own rank is used; with no
+            // score of the player's the rank shown stays as it was.
             PlayGamesPlatform.Instance.LoadScores(lstLeaderboardID[0], LeaderboardStart.PlayerCentered, 5,
                     LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
                     (LeaderboardScoreData callback) => {
                         var data = callback;
                         if (data.PlayerScore != null)
                         {
-                            UI_GamePlay.instance.UpdateRankingLeaderboardGlobal((int)data.PlayerScore.rank);
+                            UI_GamePlay.instance.UpdateRankingLeaderboardGlobal(data.PlayerScore.rank);
                         }
                     });
         }   

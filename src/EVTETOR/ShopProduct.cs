@@ -21,7 +21,7 @@ namespace EVTETOR
 
             for (int i = 1; i < lstDataProduct.Count; i++)
             {
-                GameObject temp = Instantiate(objShopItem, Vector3.zero, Quaternion.identity) as GameObject as GameObject;
+                GameObject temp = Instantiate(objShopItem, Vector3.zero, Quaternion.identity);
                 temp.transform.SetParent(parent);
                 // Parenting keeps world scale by default, so the local scale is reset to 1.
                 temp.transform.localScale = Vector3.one;
