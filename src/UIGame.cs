@@ -37,9 +37,7 @@ public class UIGame : MonoBehaviour
         animTextEffect.gameObject.SetActive(false);
         animTextEffect.gameObject.SetActive(true);
 
-        Color colorTemp = color;
-
         txtTextEffect.text = value;
-        txtTextEffect.color = colorTemp;
+        txtTextEffect.color = color;
     }
 }

@@ -23,9 +23,8 @@ namespace EVTETOR{
 			FB.LogInWithReadPermissions(new List<string>{ "public_profile", "email","user_friends" },OnLoginResult);
 		}
 		private void ShareLink(){
-			Uri someAdress = null;
 			// The store link is built from the app's bundle identifier.
-			someAdress = new Uri ("https://play.google.com/store/apps/details?id="+ Application.bundleIdentifier);
+			Uri someAdress = new Uri ("https://play.google.com/store/apps/details?id="+ Application.bundleIdentifier);
 			FB.ShareLink (someAdress, Application.productName, "Download and play hot game", new Uri ("http://i.imgur.com/A9Oowfz.png"), OnShareResultLink);
 		}
 		private void ShareImage(){

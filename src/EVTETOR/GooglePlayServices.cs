@@ -158,8 +158,7 @@ namespace EVTETOR
             // score of the player's the rank shown stays as it was.
             PlayGamesPlatform.Instance.LoadScores(lstLeaderboardID[0], LeaderboardStart.PlayerCentered, 5,
                     LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime,
-                    (LeaderboardScoreData callback) => {
-                        var data = callback;
+                    (LeaderboardScoreData data) => {
                         if (data.PlayerScore != null)
                         {
                             UI_GamePlay.instance.UpdateRankingLeaderboardGlobal(data.PlayerScore.rank);
