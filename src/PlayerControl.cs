@@ -128,12 +128,12 @@ public class PlayerControl : MonoBehaviour
         // The score is the running time in whole seconds, truncated: 12.9 s gives 12. It keeps
         // counting while isRunGame holds, whether or not the ground is moving.
         scorecurrent += Time.deltaTime;
-        EVTETOR.Utils.ScoreDistance = (int)scorecurrent;
-        if (EVTETOR.Utils.ScoreDistance < 0)
+        Utils.ScoreDistance = (int)scorecurrent;
+        if (Utils.ScoreDistance < 0)
         {
-            EVTETOR.Utils.ScoreDistance = 0;
+            Utils.ScoreDistance = 0;
         }
-        EVTETOR.UI_GamePlay.instance.UpdateScore();
+        UI_GamePlay.instance.UpdateScore();
     }
 
     private void OnTriggerEnter(Collider coll)
