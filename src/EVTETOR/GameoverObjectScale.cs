@@ -29,7 +29,7 @@ namespace EVTETOR
                 if (scaleNew.x <= 1)
                 {
                     isScale = false;
-                    transform.localScale = new Vector3(1, 1, 1);
+                    transform.localScale = Vector3.one;
                 }
                 else
                 {
